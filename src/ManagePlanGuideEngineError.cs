@@ -1,0 +1,122 @@
+using System;
+using System.IO;
+using System.Xml;
+
+namespace Torritix.Tuning.SQLSvr.Domain.ManagePlanGuide
+{
+    /// <summary>
+    /// Represents all information about the error thrown by the backend.
+    /// </summary>
+    public class ManagePlanGuideEngineError : Exception
+    {
+        protected const string C_Error = "Error";
+        protected const string StartOfErrorNode = "<Error";
+        protected const string C_Errtype = "type";
+        protected const string C_ErrModule = "Module";
+        protected const string C_ErrClass = "Class";
+        protected const string C_ErrMethod = "Method";
+        protected const string C_ErrMessage = "Message";
+
+        private string FType;
+        private string FClass;
+        private string FMethod;
+        private string FModule;
+        private string FMessage;
+
+        public string Type
+        {
+            get { return FType; }
+        }//Type
+
+        public override string Message
+        {
+            get { return FMessage; }
+        }//message
+
+
+        /// <summary>
+        /// Returns null when the reply holds no Error element, so callers test the result for null
+        /// rather than catching anything.
+        /// </summary>
+        public static ManagePlanGuideEngineError GetError(string aXML)
+        {
+            string lTYPE = "";
+            string lClass = "";
+            string lMthod = "";
+            string lModule = "";
+            string lMessage = "";
+            bool IsError = false;
+            // A plain text check first, so replies without an Error element are never parsed.
+            if (aXML.Contains(ManagePlanGuideEngineError.StartOfErrorNode))
+            {
+                using (StringReader lSR = new StringReader(aXML))
+                {
+                    using (XmlReader lReader = XmlReader.Create(lSR))
+                    {
+                        // The reader is positioned on the root before the loop, so the first test
+                        // sees the root element itself.
+                        lReader.MoveToContent();
+                        do
+                        {
+                            if (lReader.NodeType == XmlNodeType.Element)
+                            {
+                                // The Error element's own value is taken as the message, and the
+                                // type attribute is read afterwards.
+                                if (lReader.Name == ManagePlanGuideEngineError.C_Error)
+                                {
+                                    IsError = true;
+                                    lMessage = Torritix.Tuning.Common.Foundation.TBaseXMLOperator.readNodeValue(lReader);
+                                    lTYPE = lReader.GetAttribute(C_Errtype);
+                                }
+
+                                // Class, Method, Module and Message children are recognised only
+                                // after an Error element has been seen; any of them appearing
+                                // earlier is ignored.
+                                if (IsError)
+                                {
+                                    if (lReader.Name == ManagePlanGuideEngineError.C_ErrClass)
+                                    {
+                                        lClass = Torritix.Tuning.Common.Foundation.TBaseXMLOperator.readNodeValue(lReader);
+                                    }
+                                    else if (lReader.Name == ManagePlanGuideEngineError.C_ErrMethod)
+                                    {
+                                        lMthod = Torritix.Tuning.Common.Foundation.TBaseXMLOperator.readNodeValue(lReader);
+                                    }
+                                    else
+                                        if (lReader.Name == ManagePlanGuideEngineError.C_ErrModule)
+                                    {
+                                        lModule = Torritix.Tuning.Common.Foundation.TBaseXMLOperator.readNodeValue(lReader);
+                                    }
+                                    else
+                                        if (lReader.Name == ManagePlanGuideEngineError.C_ErrMessage)
+                                    {
+                                        // A Message child overwrites the text taken from the Error
+                                        // element itself.
+                                        lMessage = Torritix.Tuning.Common.Foundation.TBaseXMLOperator.readNodeValue(lReader);
+                                    }
+                                }
+                            }
+                        } while (lReader.Read());
+                    }
+                }
+            }
+
+            // When no Error element was found, every field keeps its empty start value and no
+            // error object is built.
+            if (IsError)
+            {
+                return new ManagePlanGuideEngineError()
+                {
+                    FType = lTYPE,
+                    FClass = lClass,
+                    FMethod = lMthod,
+                    FModule=lModule,
+                    FMessage = lMessage,
+                    Source = lClass + '.'+ lModule + '.' + lMthod
+                };
+            }
+
+            return null;
+        }
+    }//ManagePlanGuideEngineError
+}
