@@ -165,7 +165,7 @@ namespace Torritix.Tuning.SQLSvr.Domain.ManagePlanGuide
             {
                 _Writer.WriteAttributeString(XML_Att_Enable, aPlanGuide.Enable.ToString());
             }
-            if (aPlanGuide.ScopeType != TScopeType.UNKNOWN)
+            if (aPlanGuide.ScopeType != TScopeType.UNKNOW)
             {
                 // Object-scoped plan guides also list DDLScript among their sections. An unknown
                 // scope writes no Section attribute.

@@ -1,0 +1,11 @@
+using System.Collections.ObjectModel;
+
+namespace Torritix.Tuning.Common.Foundation.Utils
+{
+    /// <summary>
+    /// The observable collection the models and the XML reader share.
+    /// </summary>
+    public class CommonObservableCollection<T> : ObservableCollection<T>
+    {
+    }
+}
