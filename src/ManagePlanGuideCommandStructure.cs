@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using Torritix.Tuning.Common.Business;
 
 namespace Torritix.Tuning.SQLSvr.Domain.ManagePlanGuide
@@ -10,6 +11,7 @@ namespace Torritix.Tuning.SQLSvr.Domain.ManagePlanGuide
     {
         #region Fields
 
+        private static long FLastIdentifier;
         private bool FIsOutOfDate;
         private readonly long FIdentifier;
 
@@ -23,9 +25,9 @@ namespace Torritix.Tuning.SQLSvr.Domain.ManagePlanGuide
         public ManagePlanGuideCommandStructure()
             : base()
         {
-            // Ticks from the clock at construction time; two structures created within the same
-            // clock tick would share an identifier.
-            FIdentifier = DateTime.Now.Ticks;
+            // Taken from a process-wide counter, so no two structures share an identifier and
+            // each new one gets a larger value.
+            FIdentifier = Interlocked.Increment(ref FLastIdentifier);
         }//ManagePlanGuideCommandStructure
 
         #endregion

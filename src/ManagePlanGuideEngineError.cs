@@ -60,13 +60,13 @@ namespace Torritix.Tuning.SQLSvr.Domain.ManagePlanGuide
                         {
                             if (lReader.NodeType == XmlNodeType.Element)
                             {
-                                // The Error element's own value is taken as the message, and the
-                                // type attribute is read afterwards.
+                                // The type attribute is read while the reader is still on the
+                                // Error element; the element's own value is taken as the message.
                                 if (lReader.Name == ManagePlanGuideEngineError.C_Error)
                                 {
                                     IsError = true;
-                                    lMessage = Torritix.Tuning.Common.Foundation.TBaseXMLOperator.readNodeValue(lReader);
                                     lTYPE = lReader.GetAttribute(C_Errtype);
+                                    lMessage = Torritix.Tuning.Common.Foundation.TBaseXMLOperator.readNodeValue(lReader);
                                 }
 
                                 // Class, Method, Module and Message children are recognised only

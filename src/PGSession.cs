@@ -436,7 +436,7 @@ namespace Torritix.Tuning.SQLSvr.Domain.ManagePlanGuide
                 this.Description = aSession.Description;
 
             if (aSession.Status != TSessionStatus.Unknow)
-                this.FStatus = aSession.Status;
+                this.Status = aSession.Status;
             // DateTime.MinValue is the default of an unset DateTime, so it is read as "not
             // provided".
             if (aSession.ModifyTime != DateTime.MinValue)
