@@ -257,6 +257,8 @@ namespace Torritix.Tuning.SQLSvr.Domain.ManagePlanGuide
                     return Processing.MigratePG;
                 case ManagePlanGuideCommand.PGGetPlanGuideObjDLLScript:
                     return Processing.PGGetPlanGuideObjDLLScript;
+                case ManagePlanGuideCommand.CheckCanClose:
+                    return Processing.CheckCanClose;
                 default:
                     return Processing.LeaveLab;
             }

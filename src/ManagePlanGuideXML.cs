@@ -264,7 +264,7 @@ namespace Torritix.Tuning.SQLSvr.Domain.ManagePlanGuide
         {
             // Attributes are read when the reader is on the Group start tag; child elements are
             // matched by name and anything unrecognised is skipped. The loop stops at the Group
-            // end tag.
+            // end tag, or after the attributes of a self-closing Group.
             if (TBaseXMLOperator.gotoNode(reader, XML_Node_Group))
             {
                 outSession = new PGSession();
@@ -295,6 +295,12 @@ namespace Torritix.Tuning.SQLSvr.Domain.ManagePlanGuide
                             {
                                 outSession.Backup = Convert.ToInt32(reader.Value);
                             }
+                        }
+                        // A self-closing Group has no end tag, so the read stops after its attributes.
+                        reader.MoveToElement();
+                        if (reader.IsEmptyElement)
+                        {
+                            break;
                         }
                     }
                     else if (reader.IsStartElement(XML_Node_SessionName))
@@ -348,7 +354,8 @@ namespace Torritix.Tuning.SQLSvr.Domain.ManagePlanGuide
                 pgList = new CommonObservableCollection<PlanGuide>();
                 do
                 {
-                    if ((reader.NodeType == XmlNodeType.EndElement) && (reader.Name == XML_Node_PGs))
+                    // A self-closing PlanGuides holds nothing and has no end tag.
+                    if ((reader.NodeType == XmlNodeType.EndElement || reader.IsEmptyElement) && (reader.Name == XML_Node_PGs))
                     {
                         break;
                     }
@@ -417,6 +424,12 @@ namespace Torritix.Tuning.SQLSvr.Domain.ManagePlanGuide
                                 outPlanGuide.Status = (TPlanGuideStatus)Enum.Parse(
                                    typeof(TPlanGuideStatus), reader.Value);
                             }
+                        }
+                        // A self-closing PlanGuide has no end tag, so the read stops after its attributes.
+                        reader.MoveToElement();
+                        if (reader.IsEmptyElement)
+                        {
+                            break;
                         }
                     }
                     else if (reader.IsStartElement(XML_Node_PGName))

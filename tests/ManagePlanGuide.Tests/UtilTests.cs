@@ -87,7 +87,7 @@ namespace ManagePlanGuide.Tests
                 Processing.CreatePGSession, Processing.DeletePG, Processing.DeletePGSession, Processing.EnablePG,
                 Processing.DisablePG, Processing.ListPlanGuides, Processing.ModifySession, Processing.ValidatePG,
                 Processing.ExportPG, Processing.ImportPG, Processing.MigratePG, Processing.PGGetPlanGuideObjDLLScript,
-                Processing.LeaveLab
+                Processing.CheckCanClose
             };
             Assert.Equal(lExpected, Enum.GetValues<ManagePlanGuideCommand>().Select(ManagePlanGuideUtil.PGCommandToProcessing));
         }

@@ -105,6 +105,13 @@ namespace ManagePlanGuide.Tests
             Assert.Equal(("son", "sch", "sid", "st", "ddl"), (p.ScopeObjectName, p.ScopeSchema, p.ScopeObjectId, p.ScopeObjectType, p.ScopeObjectScript));
             Assert.Equal(("pgs", "pe", "bad hint"), (p.PlanGuideScript, p.ErrorMessage, p.Message));
             Assert.Equal(("8", TPGBoolStatus.True, "pg2"), (s.PlanGuides[1].ID, s.PlanGuides[1].Enable, s.PlanGuides[1].Name));
+
+            // Self-closing elements end where they stand and take nothing from the ones after them.
+            ManagePlanGuideXML.Read("<Groups><Group Name=\"S0\"/><Group Name=\"S1\"><PlanGuides/></Group>" +
+                "<Group Name=\"S2\"><PlanGuides><PlanGuide ID=\"1\"/><PlanGuide ID=\"2\"/></PlanGuides></Group></Groups>", out lSessions);
+            Assert.Equal(new[] { "S0", "S1", "S2" }, lSessions.Select(x => x.ID));
+            Assert.Empty(lSessions[1].PlanGuides);
+            Assert.Equal(new[] { "1", "2" }, lSessions[2].PlanGuides.Select(x => x.ID));
         }
 
         [Fact]
