@@ -59,7 +59,7 @@ namespace Torritix.Tuning.SQLSvr.Domain.ManagePlanGuide
         }//IsOutOfDate
 
         /// <summary>
-        /// Returns an identifier that is unique for all the other structre elements; 
+        /// Returns an identifier that is unique for all the other structure elements.
         /// </summary>
         /// <remarks>This value is required when the command is added/removed from collections.</remarks>
         public long Identifier

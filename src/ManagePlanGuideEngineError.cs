@@ -40,9 +40,9 @@ namespace Torritix.Tuning.SQLSvr.Domain.ManagePlanGuide
         /// </summary>
         public static ManagePlanGuideEngineError GetError(string aXML)
         {
-            string lTYPE = "";
+            string lType = "";
             string lClass = "";
-            string lMthod = "";
+            string lMethod = "";
             string lModule = "";
             string lMessage = "";
             bool IsError = false;
@@ -65,7 +65,7 @@ namespace Torritix.Tuning.SQLSvr.Domain.ManagePlanGuide
                                 if (lReader.Name == ManagePlanGuideEngineError.C_Error)
                                 {
                                     IsError = true;
-                                    lTYPE = lReader.GetAttribute(C_Errtype);
+                                    lType = lReader.GetAttribute(C_Errtype);
                                     lMessage = Torritix.Tuning.Common.Foundation.TBaseXMLOperator.readNodeValue(lReader);
                                 }
 
@@ -80,7 +80,7 @@ namespace Torritix.Tuning.SQLSvr.Domain.ManagePlanGuide
                                     }
                                     else if (lReader.Name == ManagePlanGuideEngineError.C_ErrMethod)
                                     {
-                                        lMthod = Torritix.Tuning.Common.Foundation.TBaseXMLOperator.readNodeValue(lReader);
+                                        lMethod = Torritix.Tuning.Common.Foundation.TBaseXMLOperator.readNodeValue(lReader);
                                     }
                                     else
                                         if (lReader.Name == ManagePlanGuideEngineError.C_ErrModule)
@@ -107,12 +107,12 @@ namespace Torritix.Tuning.SQLSvr.Domain.ManagePlanGuide
             {
                 return new ManagePlanGuideEngineError()
                 {
-                    FType = lTYPE,
+                    FType = lType,
                     FClass = lClass,
-                    FMethod = lMthod,
+                    FMethod = lMethod,
                     FModule=lModule,
                     FMessage = lMessage,
-                    Source = lClass + '.'+ lModule + '.' + lMthod
+                    Source = lClass + '.'+ lModule + '.' + lMethod
                 };
             }
 

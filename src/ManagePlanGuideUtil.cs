@@ -58,10 +58,10 @@ namespace Torritix.Tuning.SQLSvr.Domain.ManagePlanGuide
         /// <summary>
         /// Checks every reply; when several hold errors, the message of the last one is reported.
         /// </summary>
-        public static bool HasError(ManagePlanGuideCommand aCommand, string[] aReturnMessage, out string aerrorMessage)
+        public static bool HasError(ManagePlanGuideCommand aCommand, string[] aReturnMessage, out string aErrorMessage)
         {
             bool IsError = false;
-            aerrorMessage = string.Empty;
+            aErrorMessage = string.Empty;
             ManagePlanGuideEngineError lError;
             foreach (string XML in aReturnMessage)
             {
@@ -69,7 +69,7 @@ namespace Torritix.Tuning.SQLSvr.Domain.ManagePlanGuide
                 if (lError != null)
                 {
                     IsError = true;
-                    aerrorMessage = lError.Message;
+                    aErrorMessage = lError.Message;
                 }
             }
 
@@ -229,9 +229,9 @@ namespace Torritix.Tuning.SQLSvr.Domain.ManagePlanGuide
         /// <summary>
         /// Commands without a mapping fall through to LeaveLab.
         /// </summary>
-        public static Processing PGCommandToProcessing(ManagePlanGuideCommand aCommnad)
+        public static Processing PGCommandToProcessing(ManagePlanGuideCommand aCommand)
         {
-            switch (aCommnad)
+            switch (aCommand)
             {
                 case ManagePlanGuideCommand.PGNewSession:
                     return Processing.CreatePGSession;

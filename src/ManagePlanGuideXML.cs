@@ -24,8 +24,8 @@ namespace Torritix.Tuning.SQLSvr.Domain.ManagePlanGuide
         private const string XML_Att_section = "Section";
         private const string XML_Node_ScopeObjectName = "ScopeObjName";
         private const string XML_Node_ScopeSchema = "ScopeSchema";
-        private const string XML_Node_SopeBatch = "ScopeBatch";
-        private const string XML_Node_ShortSopeBatch = "ShortScopeBatch";
+        private const string XML_Node_ScopeBatch = "ScopeBatch";
+        private const string XML_Node_ShortScopeBatch = "ShortScopeBatch";
         private const string XML_Node_Statement = "Statement";
         private const string XML_Node_ShortStatement = "ShortStatement";
         private const string XML_Att_Enable = "Enabled";
@@ -50,7 +50,7 @@ namespace Torritix.Tuning.SQLSvr.Domain.ManagePlanGuide
         private const string XML_Node_ScopeType = "ScopeType";
         private const string XML_Node_Parameters = "Parameters";
         private const string XML_Node_Hints = "Hints";
-        private const string XML_Node_CreatDate = "CreateDate";
+        private const string XML_Node_CreateDate = "CreateDate";
         private const string XML_Node_ModifyDate = "ModifyDate";
         private const string XML_Node_ActualPlan = "ActualPlan";
         private const string XML_Node_ScopeObjectID = "ScopeObjID";
@@ -197,11 +197,11 @@ namespace Torritix.Tuning.SQLSvr.Domain.ManagePlanGuide
 
             if (!String.IsNullOrEmpty(aPlanGuide.ScopeBatch))
             {
-                TBaseXMLOperator.WriteNode(_Writer, XML_Node_SopeBatch, aPlanGuide.ScopeBatch, true);
+                TBaseXMLOperator.WriteNode(_Writer, XML_Node_ScopeBatch, aPlanGuide.ScopeBatch, true);
             }
             if (!String.IsNullOrEmpty(aPlanGuide.ShortScopeBatch))
             {
-                TBaseXMLOperator.WriteNode(_Writer, XML_Node_ShortSopeBatch, aPlanGuide.ShortScopeBatch, true);
+                TBaseXMLOperator.WriteNode(_Writer, XML_Node_ShortScopeBatch, aPlanGuide.ShortScopeBatch, true);
             }
             if (!String.IsNullOrEmpty(aPlanGuide.QueryText))
             {
@@ -259,7 +259,7 @@ namespace Torritix.Tuning.SQLSvr.Domain.ManagePlanGuide
             }
         }
 
-        //PlanGuide Sesssion 
+        // PlanGuide session
         static void Read(XmlReader reader, out PGSession outSession)
         {
             // Attributes are read when the reader is on the Group start tag; child elements are
@@ -376,7 +376,7 @@ namespace Torritix.Tuning.SQLSvr.Domain.ManagePlanGuide
             }
         }
 
-        //Read Planblides
+        // PlanGuide
         static void Read(XmlReader reader, out PlanGuide outPlanGuide)
         {
             if (TBaseXMLOperator.gotoNode(reader, XML_Node_PG))
@@ -455,11 +455,11 @@ namespace Torritix.Tuning.SQLSvr.Domain.ManagePlanGuide
                         outPlanGuide.ScopeType = (TScopeType)
                             Enum.Parse(typeof(TScopeType), TBaseXMLOperator.readNodeValue(reader));
                     }
-                    else if (reader.IsStartElement(XML_Node_SopeBatch))
+                    else if (reader.IsStartElement(XML_Node_ScopeBatch))
                     {
                         outPlanGuide.ScopeBatch = TBaseXMLOperator.readNodeValue(reader);
                     }
-                    else if (reader.IsStartElement(XML_Node_ShortSopeBatch))
+                    else if (reader.IsStartElement(XML_Node_ShortScopeBatch))
                     {
                         outPlanGuide.ShortScopeBatch = TBaseXMLOperator.readNodeValue(reader);
                     }
@@ -471,7 +471,7 @@ namespace Torritix.Tuning.SQLSvr.Domain.ManagePlanGuide
                     {
                         outPlanGuide.Hints = TBaseXMLOperator.readNodeValue(reader);
                     }
-                    else if (reader.IsStartElement(XML_Node_CreatDate))
+                    else if (reader.IsStartElement(XML_Node_CreateDate))
                     {
                         outPlanGuide.CreateDate = TSQLSvrCommonString.EngineTimeToDateTime(
                             TBaseXMLOperator.readNodeValue(reader));
