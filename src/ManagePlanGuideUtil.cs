@@ -32,27 +32,27 @@ namespace Torritix.Tuning.SQLSvr.Domain.ManagePlanGuide
         /// </summary>
         public static string TransForm(string aOriginal)
         {
-            string lXML = "";
+            string lResult = "";
             if (aOriginal != null)
             {
-                lXML = aOriginal.Trim();
+                lResult = aOriginal.Trim();
 
                 // The cut happens before line breaks are replaced, so the result is never longer
                 // than 250 characters.
-                if (lXML.Length > 250)
+                if (lResult.Length > 250)
                 {
-                    lXML = lXML.Substring(0, 250);
+                    lResult = lResult.Substring(0, 250);
                 }
 
-                lXML = lXML.Replace('\r', ' ');
-                lXML = lXML.Replace('\n', ' ');
+                lResult = lResult.Replace('\r', ' ');
+                lResult = lResult.Replace('\n', ' ');
             }
             else
             {
-                lXML = aOriginal;
+                lResult = aOriginal;
             }
 
-            return lXML;
+            return lResult;
         }
 
         /// <summary>
@@ -108,18 +108,18 @@ namespace Torritix.Tuning.SQLSvr.Domain.ManagePlanGuide
         /// Single-item form of the merge: an equal item already present absorbs aPG, otherwise aPG
         /// is added.
         /// </summary>
-        public static void AddOrMergePlanGuides(System.Collections.ObjectModel.ObservableCollection<PlanGuide> aTargetSession, PlanGuide aPG)
+        public static void AddOrMergePlanGuides(System.Collections.ObjectModel.ObservableCollection<PlanGuide> aTargetPlanGuides, PlanGuide aPG)
         {
-            if (aTargetSession != null && aPG != null)
+            if (aTargetPlanGuides != null && aPG != null)
             {
                 int aIndex;
-                aIndex = aTargetSession.IndexOf(aPG);
+                aIndex = aTargetPlanGuides.IndexOf(aPG);
                 if (aIndex >= 0)
                 {
-                    aTargetSession[aIndex].Merge(aPG);
+                    aTargetPlanGuides[aIndex].Merge(aPG);
                 }
                 else
-                    aTargetSession.Add(aPG);
+                    aTargetPlanGuides.Add(aPG);
             }
         }
 

@@ -41,7 +41,7 @@ namespace Torritix.Tuning.SQLSvr.Domain.ManagePlanGuide
 
         private TSessionStatus FStatus;
 
-        #region rebuild
+        #region Default directories
         private string FDefaultExportDictory;
 
         private string FDefaultBackUpDictory;

@@ -45,7 +45,7 @@ namespace Torritix.Tuning.SQLSvr.Domain.ManagePlanGuide
         private ObservableCollection<PlanGuideMessage> FMessageList = new ObservableCollection<PlanGuideMessage>();
 
         #endregion
-        #region newf32
+        #region Script and formal text
         private string FPlanGuideScript;
         private string FFormalQueryText;
         private string FFormalScopeBatch;
@@ -529,7 +529,7 @@ namespace Torritix.Tuning.SQLSvr.Domain.ManagePlanGuide
         }
 
         #endregion
-        #region newf32
+        #region Script and formal text
         public string PlanGuideScript
         {
             get
