@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Xml;
+using Torritix.Tuning.Common.Foundation;
 
 namespace Torritix.Tuning.SQLSvr.Domain.ManagePlanGuide
 {
@@ -66,7 +67,7 @@ namespace Torritix.Tuning.SQLSvr.Domain.ManagePlanGuide
                                 {
                                     IsError = true;
                                     lType = lReader.GetAttribute(C_Errtype);
-                                    lMessage = Torritix.Tuning.Common.Foundation.TBaseXMLOperator.readNodeValue(lReader);
+                                    lMessage = TBaseXMLOperator.readNodeValue(lReader);
                                 }
 
                                 // Class, Method, Module and Message children are recognised only
@@ -76,23 +77,23 @@ namespace Torritix.Tuning.SQLSvr.Domain.ManagePlanGuide
                                 {
                                     if (lReader.Name == ManagePlanGuideEngineError.C_ErrClass)
                                     {
-                                        lClass = Torritix.Tuning.Common.Foundation.TBaseXMLOperator.readNodeValue(lReader);
+                                        lClass = TBaseXMLOperator.readNodeValue(lReader);
                                     }
                                     else if (lReader.Name == ManagePlanGuideEngineError.C_ErrMethod)
                                     {
-                                        lMethod = Torritix.Tuning.Common.Foundation.TBaseXMLOperator.readNodeValue(lReader);
+                                        lMethod = TBaseXMLOperator.readNodeValue(lReader);
                                     }
                                     else
                                         if (lReader.Name == ManagePlanGuideEngineError.C_ErrModule)
                                     {
-                                        lModule = Torritix.Tuning.Common.Foundation.TBaseXMLOperator.readNodeValue(lReader);
+                                        lModule = TBaseXMLOperator.readNodeValue(lReader);
                                     }
                                     else
                                         if (lReader.Name == ManagePlanGuideEngineError.C_ErrMessage)
                                     {
                                         // A Message child overwrites the text taken from the Error
                                         // element itself.
-                                        lMessage = Torritix.Tuning.Common.Foundation.TBaseXMLOperator.readNodeValue(lReader);
+                                        lMessage = TBaseXMLOperator.readNodeValue(lReader);
                                     }
                                 }
                             }

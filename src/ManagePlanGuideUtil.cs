@@ -17,9 +17,8 @@ namespace Torritix.Tuning.SQLSvr.Domain.ManagePlanGuide
         public static string AttachtoXMLCommand(Object aCommand, string aXML)
         {
             string lXML = "";
-            if (aCommand is ManagePlanGuideCommand)
+            if (aCommand is ManagePlanGuideCommand aC)
             {
-                ManagePlanGuideCommand aC = (ManagePlanGuideCommand)aCommand;
                 lXML = "<Command Name=\"" + aC.ToString() + "\" Type=\"MSSQL\">" + aXML + "</Command>";
             }
 
@@ -108,12 +107,11 @@ namespace Torritix.Tuning.SQLSvr.Domain.ManagePlanGuide
         /// Single-item form of the merge: an equal item already present absorbs aPG, otherwise aPG
         /// is added.
         /// </summary>
-        public static void AddOrMergePlanGuides(System.Collections.ObjectModel.ObservableCollection<PlanGuide> aTargetPlanGuides, PlanGuide aPG)
+        public static void AddOrMergePlanGuides(ObservableCollection<PlanGuide> aTargetPlanGuides, PlanGuide aPG)
         {
             if (aTargetPlanGuides != null && aPG != null)
             {
-                int aIndex;
-                aIndex = aTargetPlanGuides.IndexOf(aPG);
+                int aIndex = aTargetPlanGuides.IndexOf(aPG);
                 if (aIndex >= 0)
                 {
                     aTargetPlanGuides[aIndex].Merge(aPG);
@@ -246,7 +244,7 @@ namespace Torritix.Tuning.SQLSvr.Domain.ManagePlanGuide
                 case ManagePlanGuideCommand.PGListPlanGuides:
                     return Processing.ListPlanGuides;
                 case ManagePlanGuideCommand.PGModifySession:
-                    return Processing.ModifySession; ;
+                    return Processing.ModifySession;
                 case ManagePlanGuideCommand.PGValidatePlanGuide:
                     return Processing.ValidatePG;
                 case ManagePlanGuideCommand.PGExport:

@@ -253,7 +253,6 @@ namespace Torritix.Tuning.SQLSvr.Domain.ManagePlanGuide
                     else
                     {
                         outSessions = null;
-                        return;
                     }
                 }
             }
@@ -372,7 +371,6 @@ namespace Torritix.Tuning.SQLSvr.Domain.ManagePlanGuide
             else
             {
                 pgList = null;
-                return;
             }
         }
 
@@ -407,7 +405,7 @@ namespace Torritix.Tuning.SQLSvr.Domain.ManagePlanGuide
                                 {
                                     outPlanGuide.Enable = TPGBoolStatus.True;
                                 }
-                                else if (!aValue)
+                                else
                                     outPlanGuide.Enable = TPGBoolStatus.False;
                             }
                             else if (reader.Name == XML_Att_IsValid)
@@ -523,7 +521,6 @@ namespace Torritix.Tuning.SQLSvr.Domain.ManagePlanGuide
             else
             {
                 outPlanGuide = null;
-                return;
             }
         }
         #endregion

@@ -14,9 +14,7 @@ namespace Torritix.Tuning.SQLSvr.Domain.ManagePlanGuide
             if (aSession == null)
                 throw new ArgumentNullException();
 
-            int nums = 0;
-            nums = aSession.PlanGuides.Count(pg => pg.Enable == TPGBoolStatus.False);
-            return nums;
+            return aSession.PlanGuides.Count(pg => pg.Enable == TPGBoolStatus.False);
 
         }
 
@@ -29,9 +27,7 @@ namespace Torritix.Tuning.SQLSvr.Domain.ManagePlanGuide
             if (aSession == null)
                 throw new ArgumentNullException();
 
-            int nums = 0;
-            nums = aSession.PlanGuides.Count(pg => pg.IsValid == TPGBoolStatus.False);
-            return nums;
+            return aSession.PlanGuides.Count(pg => pg.IsValid == TPGBoolStatus.False);
         }
     }
 }

@@ -512,7 +512,7 @@ namespace Torritix.Tuning.SQLSvr.Domain.ManagePlanGuide
                 Hints = this.Hints,
                 IsValid = this.IsValid,
                 ValidteStatus = this.ValidteStatus,
-                FPlanXML = this.PlanXML,
+                PlanXML = this.PlanXML,
                 Status = this.Status,
                 Message = this.Message,
                 ErrorMessage = this.ErrorMessage,
